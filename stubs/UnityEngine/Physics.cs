@@ -59,9 +59,10 @@ namespace UnityEngine
             {
                 float enter = 0, leave = nearest;
                 bool inside = true;
+                Vector3 min = box.min, max = box.max;
                 for (int axis = 0; axis < 3; axis++)
                 {
-                    float from = origin[axis], step = unit[axis], low = box.min[axis], high = box.max[axis];
+                    float from = origin[axis], step = unit[axis], low = min[axis], high = max[axis];
                     inside &= from >= low && from <= high;
                     if (step == 0)
                     {
@@ -97,8 +98,9 @@ namespace UnityEngine
 
         static bool Overlap(Collider a, Collider b)
         {
+            Vector3 aMin = a.min, aMax = a.max, bMin = b.min, bMax = b.max;
             for (int axis = 0; axis < 3; axis++)
-                if (a.max[axis] < b.min[axis] || b.max[axis] < a.min[axis]) return false;
+                if (aMax[axis] < bMin[axis] || bMax[axis] < aMin[axis]) return false;
             return true;
         }
 
