@@ -108,8 +108,7 @@ public class AndroidMainfestScript
 
 
     /// <summary>
-    /// Splits a matching line on the separator and replaces every occurrence of the text after it
-    /// with the new value.
+    /// Splits a matching line on the separator and replaces the text after it with the new value.
     /// </summary>
     public void ReplaceValue1(string fpath, string bjStr, string fgf, string rpconent)
     {
@@ -128,18 +127,18 @@ public class AndroidMainfestScript
                     String[] startsplits = Regex.Split(allines[i], fgf, RegexOptions.IgnoreCase);
                     if (startsplits.Length > 1)
                     {
+                        // The value starts right after the first separator.
+                        int at = startsplits[0].Length + Regex.Match(allines[i], fgf, RegexOptions.IgnoreCase).Length;
                         if (startsplits[0].Equals("    Android") && prelinestring.Contains("applicationIdentifier"))//解决applicationIdentifier中的Android会被替换的问题，如果当前前一行有applicationIdentifier，就不替换“Android：”
                         {
                             // Both branches replace the value, so the line after
                             // applicationIdentifier is rewritten just like other non-empty
                             // matches.
-                            allines[i] = allines[i].Replace(startsplits[1], rpconent);
+                            allines[i] = allines[i].Remove(at, startsplits[1].Length).Insert(at, rpconent);
                         }
                         else if (allines[i] != String.Empty)
                         {
-                            // String.Replace hits every occurrence of the old value on the line,
-                            // not only the part after the separator.
-                            allines[i] = allines[i].Replace(startsplits[1], rpconent);
+                            allines[i] = allines[i].Remove(at, startsplits[1].Length).Insert(at, rpconent);
 
                         }
 
