@@ -90,10 +90,9 @@ public class AndroidMainfestScript
     public void ReplaceValue(string fpath, string bjStr, string bfStr, string afStr, string rpconent)
     {
         MonoBehaviour.print(rpconent);
-        string input = fpath;
-        if (File.Exists(input))
+        if (File.Exists(fpath))
         {
-            string[] allines = File.ReadAllLines(input);
+            string[] allines = File.ReadAllLines(fpath);
             for (int i = 0; i < allines.Length; i++)
             {
                 if (allines[i].Contains(bjStr))
@@ -102,7 +101,7 @@ public class AndroidMainfestScript
                 }
 
             }
-            File.WriteAllLines(input, allines);
+            File.WriteAllLines(fpath, allines);
         }
     }
 
@@ -113,11 +112,10 @@ public class AndroidMainfestScript
     public void ReplaceValue1(string fpath, string bjStr, string fgf, string rpconent)
     {
         MonoBehaviour.print(rpconent);
-        string input = fpath;
         string prelinestring = String.Empty;
-        if (File.Exists(input))
+        if (File.Exists(fpath))
         {
-            string[] allines = File.ReadAllLines(input);
+            string[] allines = File.ReadAllLines(fpath);
             for (int i = 0; i < allines.Length; i++)
             {
                 if (allines[i].Contains(bjStr))
@@ -147,7 +145,7 @@ public class AndroidMainfestScript
                 // Tracks the line just processed so the next line can see its predecessor.
                 prelinestring = allines[i];
             }
-            File.WriteAllLines(input, allines);
+            File.WriteAllLines(fpath, allines);
         }
     }
     /// <summary>
@@ -165,10 +163,8 @@ public class AndroidMainfestScript
         string remainStr1 = remainStr.Substring(bfIndex + bfStr.Length,
             remainStr.Length - (bfIndex + bfStr.Length));
         int afIndex = remainStr1.IndexOf(afStr);
-        string tempStr1 = remainStr1.Substring(0, afIndex);
-        tempStr1 = rpconent;
         string remainStr2 = remainStr1.Substring(afIndex, remainStr1.Length - afIndex);
-        string resultStr = startStr + tempStr + tempStr1 + remainStr2;
+        string resultStr = startStr + tempStr + rpconent + remainStr2;
 
         return resultStr;
     }
